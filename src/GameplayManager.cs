@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameplayManager : MonoBehaviour {
+	public int enemiesDestroyed;
+
+	public void EnemeyDestroyed () {
+		enemiesDestroyed++;
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Motor : MonoBehaviour {
+	public float health = 1f;
+}

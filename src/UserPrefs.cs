@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class UserPrefs {
+	public static Vector3 respawnPosition;
+	public static Quaternion respawnRotation;
+}
